@@ -365,6 +365,7 @@ public class JumpAndCollision : MonoBehaviour {
                     grounded = false;
                     jumpValue = jumpForce;
                     GetComponent<Animator>().SetTrigger("jump");
+                    GameObject.Find("Sounds").GetComponent<Sounds>().Jump();
                 }
                 // The buffered jump is consumed or dropped on the first frame it could apply.
                 contJump = false;
@@ -543,6 +544,7 @@ public class JumpAndCollision : MonoBehaviour {
         {
             secondJump = true;
             Destroy(coll.gameObject);
+            GameObject.Find("Sounds").GetComponent<Sounds>().Banana();
         }
         if (coll.tag == "PreventJump")
         {
