@@ -111,20 +111,23 @@ public class EndTests
         Assert.NotNull(Play.Find("dieMenu(Clone)"));
     }
 
-    static Play ToTheChoice(float levelLength)
+    // Runs the level to its choice menu; top is the highest time scale on the way.
+    static Play ToTheChoice(float levelLength, out float top)
     {
         var play = new Play("Tutorial=1");
         Indicator.levelLength = levelLength;
         play.Run("click logInOutBtn");
         play.Start();
-        for (int i = 0; i < 300 && Play.Find("endGameMenu") is null; i++) play.Survive(0.1f);
+        top = 0f;
+        for (int i = 0; i < 300 && Play.Find("endGameMenu") is null; i++) { play.Survive(0.1f); top = Math.Max(top, Time.timeScale); }
         return play;
     }
 
     [Fact]
     public void TheLevelEndsInAChoiceAndSavingJaneEndsTheRun()
     {
-        var play = ToTheChoice(8f);
+        var play = ToTheChoice(8f, out float top);
+        Assert.InRange(top, 1.4f, 1.5f);
         Assert.True(Indicator.waitingForChoice);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0f, BackgroundsAll.multiplier);
@@ -152,8 +155,8 @@ public class EndTests
     [Fact]
     public void ContinuingBringsJaneThenTheRunGoesOnWithAHigherTimeScale()
     {
-        float top = 0f;
-        var play = ToTheChoice(8f);
+        var play = ToTheChoice(8f, out float top);
+        top = 0f;
         play.Run("click endSc2");
         Assert.NotNull(Play.Find("Jane"));
         Assert.Contains("[sound] janeSigh", play.Run("wait 3"));
