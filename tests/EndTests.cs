@@ -7,8 +7,6 @@ using Xunit;
 // The game's jobs G5 to G8: death and the die menu, the bird flight, the level end, the pause.
 public class EndTests
 {
-    static int Count(string printed, string line) { return printed.Split(line).Length - 1; }
-
     [Fact]
     public void DeathShowsTheDieMenuThenTryAgainSubmitAndMenu()
     {
@@ -144,7 +142,7 @@ public class EndTests
         Assert.Equal("", Play.Find("score").GetComponent<TextMesh>().text);
         Assert.Null(Play.Find("Indicator"));
         Assert.NotNull(Play.Find("Jane(Clone)"));
-        Assert.Equal(2, Count(play.Run("wait 3.2"), "[sound] swoosh"));
+        Assert.Equal(2, Play.Times(play.Run("wait 3.2"), "[sound] swoosh"));
         Assert.Null(Play.Find("Jane(Clone)"));
         Assert.False(Play.Find("Tarzan").GetComponent<SpriteRenderer>().enabled);
         play.Run("click", "wait 0.6");

@@ -98,7 +98,7 @@ public class GameTests
         Assert.InRange(Peak("hold space 0.6"), tap + 1.5f, 2f);
         Peak("hold up 0.1", "wait 0.1", "hold up 0.8");
         Assert.Equal(4, jumps.Count(t => t == "jump"));
-        Assert.Equal(4, play.Printed.Split("[sound] jump").Length - 1);
+        Assert.Equal(4, Play.Times(play.Printed, "[sound] jump"));
         var obstacles = Camera.main.GetComponent<Obstacles>();
         Object.Instantiate(obstacles.prefabs[6], new Vector3(-2.12f, -2.55f, 0f), Quaternion.identity);
         Assert.Contains("[sound] banana", play.Run("hold space 0.3"));

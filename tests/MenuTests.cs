@@ -14,7 +14,7 @@ public class MenuTests
         play.Run("click");
         Assert.Equal(0, Engine.loadedScene);
         string printed = play.Run("wait 1.1");
-        Assert.Equal(2, printed.Split("[sound] swoosh").Length - 1);
+        Assert.Equal(2, Play.Times(printed, "[sound] swoosh"));
         Assert.Equal("go", Play.Find("fadeSprite").GetComponent<Animator>().triggers[0]);
         Assert.Equal(1f, Play.Find("cin2").GetComponent<Animator>().speed);
         Assert.Contains("[scene] 1", play.Run("click"));

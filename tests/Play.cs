@@ -44,6 +44,7 @@ public class Play
     }
 
     public string Printed { get { return output.ToString(); } }
+    public static int Times(string printed, string line) { return printed.Split(line).Length - 1; }
     public static GameObject Find(string name) { return GameObject.Find(name); }
     public static Vector3 At(string name) { return Find(name).transform.position; }
     public static string Sprite(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite.name; }

@@ -40,7 +40,7 @@ public static class Scenes
     public static void Game()
     {
         var camera = Obj("Main Camera", 0f, 0.91f, null, -10f);
-        camera.With<Camera>().GetComponent<Camera>().orthographicSize = 5.25f;
+        camera.Script<Camera>().orthographicSize = 5.25f;
         Audio();
 
         var backgrounds = Obj("Backgrounds", 0f, 0f);
@@ -217,8 +217,8 @@ public static class Scenes
 
     static GameObject MenuButton(string name, float x, float y, GameObject parent, string sprite)
     {
-        var button = Obj(name, x, y, parent, -1f).Sprite(sprite).Anim().With<BoxCollider>();
-        button.GetComponent<BoxCollider>().size = new Vector3(2.6f, 1.1f, 1f);
+        var button = Obj(name, x, y, parent, -1f).Sprite(sprite).Anim();
+        button.Script<BoxCollider>().size = new Vector3(2.6f, 1.1f, 1f);
         return button;
     }
 
