@@ -127,6 +127,7 @@ public class JumpAndCollision : MonoBehaviour {
         continued = false;
         carrierStartPos = carrierObj.transform.position;
         special = false;
+        distanceForScore = 0;
         // A death can leave timeScale changed, and the ramp in Update starts from this value.
         Time.timeScale = 1;
 
@@ -500,7 +501,7 @@ public class JumpAndCollision : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        if (coll.tag == "Obstacle")
+        if (coll.tag == "Obstacle" && !died)
         {
             GameObject.Find("Sounds").GetComponent<Sounds>().Death();          
             died = true;

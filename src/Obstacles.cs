@@ -287,8 +287,9 @@ public class Obstacles : MonoBehaviour {
 			BirdSpawner.makeBirds = false;
 			
 			obsMax = 6;
-			// The previous chain usually stopped at the cap, so a new one is started after obsMax
-			// goes back to 6.
+			// Any chain still running is cancelled, so one new chain starts after obsMax goes back
+			// to 6.
+			CancelInvoke("IncreaseObstacles");
 			Invoke("IncreaseObstacles", timeForIncrease);
 			JumpAndCollision.distanceForScore = 0;
 

@@ -192,5 +192,7 @@ public class EndTests
         Assert.True(JumpAndCollision.jumpAllowed);
         Assert.Contains("[scene] 0", play.Run("click menuSmallBtn", "click yes"));
         Assert.Equal(1f, Time.timeScale);
+        play.Start();
+        Assert.Equal(0f, JumpAndCollision.distanceForScore);
     }
 }

@@ -103,6 +103,7 @@ namespace UnityEngine
     {
         // Calls the named method after t seconds of game time; dropped once this is destroyed.
         public void Invoke(string methodName, float time) { Engine.invokes.Add((Time.time + time, this, methodName)); }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
