@@ -431,7 +431,7 @@ public class JumpAndCollision : MonoBehaviour {
             transform.position = new Vector3(transform.position.x, transform.position.y + jumpValue * Time.deltaTime, transform.position.z);
             // The tilt is half the climb angle. For example, jumpValue 5 gives atan(1) = 45°, so
             // the tilt is 22.5°.
-            transform.eulerAngles = new Vector3(0f, 0f, (Mathf.Atan(jumpValue / 5f) * 180 / 3.1415927f) * .5f);
+            transform.eulerAngles = new Vector3(0f, 0f, (Mathf.Atan(jumpValue / 5f) * 180 / Mathf.PI) * .5f);
 
         }
 
@@ -452,7 +452,7 @@ public class JumpAndCollision : MonoBehaviour {
 
         if (endBirdFlight)
         {
-            transform.eulerAngles = new Vector3(0f, 0f, (Mathf.Atan(jumpValue / 5f) * 180 / 3.1415927f) * .5f);
+            transform.eulerAngles = new Vector3(0f, 0f, (Mathf.Atan(jumpValue / 5f) * 180 / Mathf.PI) * .5f);
             if (jumpValue > 0f)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y + jumpValue * Time.deltaTime, transform.position.z);
