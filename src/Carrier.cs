@@ -1,12 +1,8 @@
 using UnityEngine;
-using System.Xml.Serialization;
 
 public class Carrier :  MonoBehaviour {
 
     public bool go;
-
-    public Carrier() {
-    }
 
     void Start () {
 	    

@@ -717,10 +717,10 @@ public class JumpAndCollision : MonoBehaviour {
 
     void ShuffleArray()
     {
-        for (int i = (3 - 1); i > 0; i--)
+        for (int i = timesForBtns.Length - 1; i > 0; i--)
         {
             float temp = timesForBtns[i];
-            int randomIndex = UnityEngine.Random.Range(0, 3);
+            int randomIndex = UnityEngine.Random.Range(0, timesForBtns.Length);
             timesForBtns[i] = timesForBtns[randomIndex];
             timesForBtns[randomIndex] = temp;
         }

@@ -135,7 +135,7 @@ public class MainMenu : MonoBehaviour {
     //
     public static void Reshuffle() {
         for (int i = 0; i < delay.Length; i++) {
-            float tmp = (float)delay[i];
+            float tmp = delay[i];
             int r = Random.Range(i, delay.Length);
             delay[i] = delay[r];
             delay[r] = tmp;

@@ -14,8 +14,7 @@ public class ObstaclesMove : MonoBehaviour {
 		
 		// Children past x = -40 are off screen and removed.
 		foreach (Transform child in transform) {
-			Vector3 x = child.position;
-			if (x.x < -40) {
+			if (child.position.x < -40) {
 				Destroy(child.gameObject);
 			}
 		}
