@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs G5 to G8: death and the die menu, the bird flight, the level end, the pause.
+// The game's end: death and the die menu, the bird flight, the level end, the pause.
 public class EndTests
 {
     [Fact]

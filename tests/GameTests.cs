@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs G1 to G4: intro and tutorial, jumping, the running world, score and records.
+// The game: intro and tutorial, jumping, the running world, score and records.
 public class GameTests
 {
     static int Count(string name) { return Engine.Active().Count(g => g.name == name); }

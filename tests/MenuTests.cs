@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The main menu's jobs, M1 to M6.
+// The main menu: play, help, credits, mute buttons, sign-in, leaderboard, achievements, links.
 public class MenuTests
 {
     [Fact]
